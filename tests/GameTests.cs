@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The jobs, played through the host's scenes as typed commands. One class: the scripts keep static state.
+public class GameTests
+{
+    readonly StringWriter log = new StringWriter();
+
+    public GameTests()
+    {
+        Console.SetOut(log);
+        Host.Start();
+    }
+
+    static void Play(params string[] commands)
+    {
+        foreach (var command in commands) Host.Do(command);
+    }
+
+    static Vector3 Position(string name) => GameObject.Find(name).transform.position;
+
+    [Fact]
+    public void MenuHighlightWrapsAndReturnOpensThePickedBoard()
+    {
+        Play("enter");
+        Assert.Equal("MainMenu", Engine.scene);
+        Play("up");
+        Assert.Contains("> Instructions", Host.Draw());
+        Play("down");
+        Assert.Contains("> Easy", Host.Draw());
+        Assert.DoesNotContain("> Instructions", Host.Draw());
+        Play("enter");
+        Assert.Equal(("Gameboard_Easy", 0), (Engine.scene, ScoreController.level));
+        Play("menu", "down", "down", "enter");
+        Assert.Equal(("Gameboard_Hard", 1), (Engine.scene, ScoreController.level));
+    }
+
+    [Fact]
+    public void InstructionsReturnToTheMenu()
+    {
+        Play("up", "enter");
+        Assert.Equal("InfoScreen", Engine.scene);
+        Play("enter");
+        Assert.Equal("MainMenu", Engine.scene);
+    }
+
+    [Fact]
+    public void ArrowKeyMovesOneTileAndAWallBlocks()
+    {
+        Play("down", "enter", "right");
+        Assert.Equal(new Vector3(2.5f, 3.5f, 0), Position("Rogue"));
+        Play("up");
+        Assert.Equal(new Vector3(2.5f, 3.5f, 0), Position("Rogue"));
+        Assert.Equal(1, ScoreController.stepCount);
+    }
+
+    [Fact]
+    public void ClickMovesOnlyToANeighbouringFloorTile()
+    {
+        Play("down", "enter", "click 3 3", "click 2 2", "click 1 3");
+        Assert.Equal(new Vector3(1.5f, 3.5f, 0), Position("Rogue"));
+        Play("click 2 3");
+        Assert.Equal(new Vector3(2.5f, 3.5f, 0), Position("Rogue"));
+        Assert.Equal(1, ScoreController.stepCount);
+    }
+
+    [Fact]
+    public void MenuButtonReturnsToTheMenu()
+    {
+        Play("down", "enter", "menu");
+        Assert.Equal("MainMenu", Engine.scene);
+    }
+
+    [Fact]
+    public void BackgroundIsKeptAsOneCopy()
+    {
+        Play("up", "enter", "enter");
+        Assert.Single(Engine.objects, o => o.name == "Background");
+    }
+}
