@@ -37,9 +37,8 @@ public class LivesManager : MonoBehaviour
         _emptyThirdHeart = GameObject.Find("EmptyHeartIcon3");
         _fullHeart = Resources.Load("Assets/Icons/FullHeartIcon.png", typeof(Sprite)) as Sprite;
         _emptyHeart = Resources.Load("Assets/Icons/EmptyHeartIcon.png", typeof(Sprite)) as Sprite;
-        // Both counters start at 3 each time this scene starts.
-        _totalLives = 3;
-        ScoreController.lives = 3;
+        // All hearts are shown and both counters start at 3 each time this scene starts.
+        resetLives();
         soundSource = GetComponent<AudioSource>();
     }
 
@@ -73,7 +72,7 @@ public class LivesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows all three hearts again. Start must have run first so the heart references are set.
+    /// Shows all three hearts again. Called by Start once the heart references are set.
     /// </summary>
     public static void resetLives(){
         ScoreController.lives = 3;

@@ -116,6 +116,5 @@ public class MainMenu : MonoBehaviour
         MinotaurHandler.minotaurSpawnCount = 0;
         ScoreController.stepCount = 0;
         ScoreController.lives = 3;
-        LivesManager.resetLives();
     }
 }

@@ -24,6 +24,8 @@ public class GameTests
     [Fact]
     public void MenuHighlightWrapsAndReturnOpensThePickedBoard()
     {
+        // As at the program's start, before any board has set the hearts.
+        LivesManager._firstHeart = LivesManager._secondHeart = LivesManager._thirdHeart = null;
         Play("enter");
         Assert.Equal("MainMenu", Engine.scene);
         Play("up");
@@ -34,7 +36,9 @@ public class GameTests
         Play("enter");
         Assert.Equal(("Gameboard_Easy", 0), (Engine.scene, ScoreController.level));
         Play("menu", "down", "down", "enter");
-        Assert.Equal(("Gameboard_Hard", 1), (Engine.scene, ScoreController.level));
+        Assert.Equal(("Gameboard_Hard", 1, 3), (Engine.scene, ScoreController.level, ScoreController.lives));
+        Assert.Contains("Lives: <3 <3 <3 ", Host.Draw());
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
