@@ -32,8 +32,8 @@ public class End_Failed : MonoBehaviour
         GameObject.Find("Rogue").transform.position = PlayerController.playerStartPosition;
         // Hidden first so the minotaur is not visible on the board while the reset runs.
         MinotaurHandler.minotaurObject.SetActive(false);
-        MinotaurHandler.spawnMinotaur();
         MinotaurHandler.minotaurSpawnCount = 0;
+        MinotaurHandler.spawnMinotaur();
         MinotaurHandler.MinotaurMovementQueue.Clear();
     }
 }

@@ -72,6 +72,8 @@ public class MouseMovement : MonoBehaviour
             MinotaurHandler.minotaurSpawnCount ++;
             Debug.Log("Step Count:" + ScoreController.stepCount);
             MinotaurHandler.spawnMinotaur();
+            MinotaurHandler.addMinotaurMove(transform.position);
+            MinotaurHandler.moveMinotaur();
         }
     }
 

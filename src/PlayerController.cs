@@ -59,6 +59,8 @@ public class PlayerController : MonoBehaviour
             // Incremented before spawnMinotaur, which checks the new count.
             MinotaurHandler.minotaurSpawnCount ++;
             MinotaurHandler.spawnMinotaur();
+            MinotaurHandler.addMinotaurMove(transform.position);
+            MinotaurHandler.moveMinotaur();
         }
     }
 

@@ -83,4 +83,38 @@ public class GameTests
         Play("up", "enter", "enter");
         Assert.Single(Engine.objects, o => o.name == "Background");
     }
+
+    [Fact]
+    public void MinotaurComesOutAfterFiveStepsAndFollowsThePath()
+    {
+        Play("down", "enter", "right", "right", "right", "right");
+        Assert.Null(GameObject.Find("Minotaur"));
+        Play("right");
+        Assert.Equal(new Vector3(2.5f, 3.5f, 0), Position("Minotaur"));
+        Play("right");
+        Assert.Equal(new Vector3(3.5f, 3.5f, 0), Position("Minotaur"));
+    }
+
+    static void AssertCaught(int heartsLeft)
+    {
+        Assert.Null(GameObject.Find("HeartIcon" + (heartsLeft + 1)));
+        Assert.NotNull(GameObject.Find("HeartIcon" + heartsLeft));
+        Assert.Null(GameObject.Find("Minotaur"));
+        Assert.Equal(new Vector3(1.5f, 3.5f, 0), Position("Rogue"));
+        Assert.Equal((0, 0), (MinotaurHandler.minotaurSpawnCount, MinotaurHandler.MinotaurMovementQueue.Count));
+    }
+
+    [Fact]
+    public void CatchCostsALifeAndTheThirdOpensEndFailed()
+    {
+        // On Hard: caught on the step the minotaur comes out, then by turning back into it.
+        Play("down", "down", "enter", "right", "left", "right");
+        AssertCaught(2);
+        Play("right", "down", "down", "up");
+        AssertCaught(1);
+        Play("right", "left", "right");
+        Assert.Equal("End_Failed", Engine.scene);
+        Play("enter");
+        Assert.Equal("MainMenu", Engine.scene);
+    }
 }
