@@ -123,6 +123,11 @@ public static class Host
                 floor.SetTile(cell);
                 if (rows[i][x] == '#') walls.SetTile(cell);
                 if (rows[i][x] == 'S') rogue.transform.position = floor.GetCellCenterWorld(cell);
+                if (rows[i][x] != 'X') continue;
+                var exit = Add("Exit");
+                exit.transform.position = floor.GetCellCenterWorld(cell);
+                exit.AddComponent<BoxCollider2D>();
+                exit.AddComponent<ExitCollider>();
             }
         rogue.AddComponent<BoxCollider2D>();
         foreach (var script in new MonoBehaviour[] { rogue.AddComponent<PlayerController>(), rogue.AddComponent<MouseMovement>() })

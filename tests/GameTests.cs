@@ -117,4 +117,24 @@ public class GameTests
         Play("enter");
         Assert.Equal("MainMenu", Engine.scene);
     }
+
+    [Fact]
+    public void ReachingTheExitShowsTheScore()
+    {
+        Play("down", "enter", "right", "right", "right", "right", "right", "right", "right", "down", "down");
+        Assert.Equal("End_Won", Engine.scene);
+        // 1000 - (9 - 30) * 13 + 200 * 3 lives.
+        Assert.Contains("Score: 1873", Host.Draw());
+        Play("enter");
+        Assert.Equal("MainMenu", Engine.scene);
+    }
+
+    [Fact]
+    public void ScoreIsNeverBelowZero()
+    {
+        (ScoreController.stepCount, ScoreController.lives) = (200, 1);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("End_Won");
+        Engine.Frame();
+        Assert.Contains("Score: 0", Host.Draw());
+    }
 }
