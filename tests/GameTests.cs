@@ -80,8 +80,9 @@ public class GameTests
     [Fact]
     public void BackgroundIsKeptAsOneCopy()
     {
+        var background = GameObject.Find("Background");
         Play("up", "enter", "enter");
-        Assert.Single(Engine.objects, o => o.name == "Background");
+        Assert.Same(background, Assert.Single(Engine.objects, o => o.name == "Background"));
     }
 
     [Fact]
