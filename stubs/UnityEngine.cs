@@ -32,7 +32,7 @@ namespace UnityEngine
 
     public record struct Color32(byte r, byte g, byte b, byte a);
 
-    public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow, Return }
+    public enum KeyCode { UpArrow, DownArrow, LeftArrow, RightArrow, Return }
 
     public class RequireComponent : System.Attribute
     {
