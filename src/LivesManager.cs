@@ -35,8 +35,8 @@ public class LivesManager : MonoBehaviour
         _emptyFirstHeart = GameObject.Find("EmptyHeartIcon1");
         _emptySecondHeart = GameObject.Find("EmptyHeartIcon2");
         _emptyThirdHeart = GameObject.Find("EmptyHeartIcon3");
-        _fullHeart = Resources.Load("Assets/Icons/FullHeartIcon.png", typeof(Sprite)) as Sprite;
-        _emptyHeart = Resources.Load("Assets/Icons/EmptyHeartIcon.png", typeof(Sprite)) as Sprite;
+        _fullHeart = Resources.Load("Icons/FullHeartIcon", typeof(Sprite)) as Sprite;
+        _emptyHeart = Resources.Load("Icons/EmptyHeartIcon", typeof(Sprite)) as Sprite;
         // All hearts are shown and both counters start at 3 each time this scene starts.
         resetLives();
         soundSource = GetComponent<AudioSource>();

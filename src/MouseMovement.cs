@@ -52,7 +52,8 @@ public class MouseMovement : MonoBehaviour
         mousePosition = Camera.main.ScreenToWorldPoint(mousePosition);
         Vector3Int tilePosition = baseTilemap.WorldToCell(mousePosition);
         // Only floor tiles that are not on the collision layer become the destination. Otherwise
-        // the destination keeps its previous value.
+        // the destination stays on the rogue's own tile, so no move is made.
+        destination = transform.position;
         if (baseTilemap.HasTile(tilePosition) == true && collisionTilemap.HasTile(tilePosition) == false)
         {
             destination = baseTilemap.GetCellCenterWorld(tilePosition);
