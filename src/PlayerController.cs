@@ -44,7 +44,7 @@ public class PlayerController : MonoBehaviour
         Debug.Log("Player Start Position: " + playerStartPosition);
     }
 
-    // --- Method to move the player in the specified direction.
+    // Method to move the player in the specified direction.
     public void Move(Vector2 direction)
     {
         if (CanMove(direction))
@@ -52,7 +52,7 @@ public class PlayerController : MonoBehaviour
             // The input vector is added directly, so a step of one tile assumes unit-sized cells.
             transform.position += (Vector3)direction;
             // Stored statically as the last successful direction.
-            playerDirection = (Vector3)direction;
+            playerDirection = direction;
             soundSource.Play();
             ScoreController.stepCount ++;
             Debug.Log("Player Move Count: " + ScoreController.stepCount);
