@@ -8,7 +8,7 @@ public class MouseMovement : MonoBehaviour
     // [SerializeField] allows us to set parameters in the Unity editor.
     [SerializeField] private Tilemap baseTilemap, collisionTilemap;
 
-    // Method to initialize movement speed of the player.
+    // Movement speed of the player.
     private float movementSpeed = 1f;
 
     // PlayerMovement class handles the movement of the player.
@@ -60,8 +60,8 @@ public class MouseMovement : MonoBehaviour
         }
 
         // Moves only to a neighbouring tile. With unit cells, a straight move is 1 and a diagonal
-        // is about 1.41, so both pass this check. A distance under 0.1 means the click was on the
-        // current tile.
+        // is about 1.41, so only a straight move passes this check. A distance under 0.1 means the
+        // click was on the current tile.
         if (Vector3.Distance(transform.position, destination) > 0.1f &&
             Vector3.Distance(transform.position, destination) < 1.4f)
         {
